@@ -8,3 +8,10 @@ using Debug = UnityEngine.Debug;
 public class EHDL : MonoBehaviour
 {
 }
+
+public delegate void EhdlGameState(GameState pstate);
+public delegate void EhdlUIType(UIType ptype);
+public delegate void EhdlCameraState(CameraState pstate);
+public delegate void EhdlCoin(Coin pcoin);
+public delegate void EhdlAward(Award paward);
+public delegate void EhdlBool(bool pvalue);

@@ -1,3 +1,59 @@
+public enum AudioType
+{
+    Ambient = 0,
+    Voices = 1,
+    Music = 2,
+    BowlsAR = 3,
+    BowlsZH = 4,
+    Effects = 5
+}
+
+public enum AwardType
+{
+    PlayTimeTotal = 0,
+    PerfectThrowIns = 1,
+    HighscoreAR = 2,
+    StageAR = 3,
+    MultiplierHold = 4,
+    ReputationRecover = 5,
+    Multiplier = 6,
+    GamesPlayed = 7,
+    HighscoreZH = 8,
+    StageZH = 9,
+    FreeLook = 10,
+    ThrowIns = 11
+}
+
+public enum BowlType
+{
+    Talerbecken1 = 0,
+    Talerbecken2 = 1,
+    Talerbecken3 = 2,
+    Salatsieb = 3,
+    Dinosaurier = 4,
+    Keramik = 5
+}
+
+public enum CameraState
+{
+    Unlocked = 0,
+    Locked = 1,
+    FreeLook = 2
+}
+
+/// <summary>
+/// A new coin starts as Spin, the default value 0. Undefined shares that value: a coin that can
+/// still be grabbed.
+/// </summary>
+public enum CoinState
+{
+    Spin = 0,
+    Init = 1,
+    Rollin = 2,
+    Inactive = 3,
+    Undefined = 0
+}
+
 public enum GK_TurnBasedMatchStatus
 {
     Unknown = 0,
@@ -219,16 +275,28 @@ public enum GUIState
     Legal = 20
 }
 
+/// <summary>
+/// Global and None share Undefined's value: the "any mode" of grid controllers and collections.
+/// </summary>
 public enum GameMode
 {
     Undefined = 0,
+    Global = 0,
+    None = 0,
     ZH = 1,
     AR = 2
 }
 
+/// <summary>
+/// Splash, Intro and ResetScene share Undefined's value: the menu state, which the game sets as
+/// Undefined.
+/// </summary>
 public enum GameState
 {
     Undefined = 0,
+    Splash = 0,
+    Intro = 0,
+    ResetScene = 0,
     InitScene = 1,
     InitCoin = 2,
     InitStage = 3,
@@ -390,7 +458,8 @@ public enum ScreenPosition
 public enum ScreenType
 {
     SD = 0,
-    HD = 1
+    HD = 1,
+    UNKNOWN = 2
 }
 
 public enum SpringPanelDirection
