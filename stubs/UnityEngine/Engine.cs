@@ -115,16 +115,16 @@ namespace UnityEngine
 			foreach (Transform child in pgo.transform) Deactivated(child.gameObject);
 		}
 
-		// A detached hierarchy (a clone) joins the scene: Awake and OnEnable where active (after a build, in one).
+		// A detached hierarchy (a clone) joins the scene: Awake and OnEnable where active (during a build, after it).
 		internal static void AddToScene(GameObject proot)
 		{
 			foreach (GameObject go in Subtree(proot))
 			{
 				go.asset = false;
-				go.pending = building > 0;
 				live.AddRange(go.components);
+				Made(go);
 			}
-			if (building > 0) built.Add(proot); else ActiveChanged(proot);
+			ActiveChanged(proot);
 		}
 
 		// Objects made while a scene is built are active, but Awake and OnEnable run when the build is over,

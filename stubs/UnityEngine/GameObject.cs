@@ -70,7 +70,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component[] GetComponents(Type ptype) { return components.Where(c => !c.destroyed && ptype.IsInstanceOfType(c)).ToArray(); }
-		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 		public Component GetComponent(Type ptype) { return GetComponents(ptype).FirstOrDefault(); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
@@ -130,11 +129,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type ptype) { return mgameObject.GetComponent(ptype); }
 		public T GetComponent<T>() { return mgameObject.GetComponent<T>(); }
-		public Component[] GetComponents(Type ptype) { return mgameObject.GetComponents(ptype); }
-		public T[] GetComponents<T>() { return mgameObject.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type ptype, bool pincludeInactive = false) { return mgameObject.GetComponentInChildren(ptype, pincludeInactive); }
 		public T GetComponentInChildren<T>(bool pincludeInactive = false) { return mgameObject.GetComponentInChildren<T>(pincludeInactive); }
-		public Component[] GetComponentsInChildren(Type ptype, bool pincludeInactive = false) { return mgameObject.GetComponentsInChildren(ptype, pincludeInactive); }
 		public T[] GetComponentsInChildren<T>(bool pincludeInactive = false) { return mgameObject.GetComponentsInChildren<T>(pincludeInactive); }
 
 		public void SendMessage(string pmethodName) { mgameObject.SendMessage(pmethodName); }

@@ -22,7 +22,6 @@ namespace UnityEngine
 		internal bool dying, destroyed;
 
 		public virtual string name { get { return mname; } set { mname = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object pother) { return pother is Object ? ReferenceEquals(this, pother) : pother == null && destroyed; }
 		public override int GetHashCode() { return id; }
@@ -59,7 +58,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object FindObjectOfType(Type ptype) { return FindObjectsOfType(ptype).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -171,10 +170,10 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		public static int qualityLevel { get; private set; }
+		static int level;
 		public static AnisotropicFiltering anisotropicFiltering { get; set; }
 		public static int antiAliasing { get; set; }
 		public static int vSyncCount { get; set; }
-		public static void SetQualityLevel(int pindex, bool papplyExpensiveChanges = true) { qualityLevel = pindex; }
+		public static void SetQualityLevel(int pindex, bool papplyExpensiveChanges = true) { level = pindex; }
 	}
 }
