@@ -37,7 +37,7 @@ public static class Program
 		Host.RegisterScene("02_Base_Empty", () => { });
 		Host.RegisterScene("Appenzell-New", () => BuildLevelScene("Appenzell-New"));
 		Host.RegisterScene("Zuerich-New", () => BuildLevelScene("Zuerich-New"));
-		BuildStartScene(exhibition);
+		Host.Build(() => BuildStartScene(exhibition));
 		
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
@@ -58,7 +58,7 @@ public static class Program
 	/// </summary>
 	static void BuildStartScene(bool pexhibition)
 	{
-		GameObject game = Inactive("Game", null);
+		GameObject game = new GameObject("Game");
 		game.AddComponent<GameController>().forExhibition = pexhibition;
 		game.AddComponent<GameSettings>();
 		game.AddComponent<EventManager>();
@@ -79,62 +79,51 @@ public static class Program
 		bowls.dinosaurier = Prefab<Bowl>("Prefabs/Bowls/Dinosaurier");
 		bowls.keramik = Prefab<Bowl>("Prefabs/Bowls/Keramik");
 		
-		GameObject ui = Inactive("UI", null);
-		ui.AddComponent<UIController>();
-		
-		game.SetActive(true);
-		ui.SetActive(true);
+		new GameObject("UI").AddComponent<UIController>();
 	}
 	
 	/// <summary>
 	/// A level: camera above the bowl looking down, the coin controller with its reference at the
 	/// bowl's centre, the coin dummy above the bowl, the coin board beside it, the ring controller.
-	/// All under one root that becomes active at once, as a loaded scene does.
+	/// Application.LoadLevel runs it as a scene build: Awake comes after it, as in a loaded scene.
 	/// </summary>
 	static void BuildLevelScene(string pname)
 	{
-		GameObject scene = Inactive(pname, null);
+		GameObject scene = new GameObject(pname);
 		
-		GameObject cameraObject = Inactive("Main Camera", scene);
+		GameObject cameraObject = Child("Main Camera", scene);
 		cameraObject.tag = "MainCamera";
 		cameraObject.transform.position = new Vector3(0f, 10f, 0f);
 		cameraObject.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
 		cameraObject.AddComponent<Camera>().fieldOfView = 32f;
 		cameraObject.AddComponent<CameraController>();
 		
-		GameObject reference = Inactive("Reference", scene);
+		GameObject reference = Child("Reference", scene);
 		reference.transform.position = new Vector3(0f, 2f, 0f);
 		
-		CoinDummy dummy = Inactive("CoinDummy", scene).AddComponent<CoinDummy>();
+		CoinDummy dummy = Child("CoinDummy", scene).AddComponent<CoinDummy>();
 		dummy.transform.position = new Vector3(0f, 2f, 0f);
 		
-		CoinBoard board = Inactive("CoinBoard", scene).AddComponent<CoinBoard>();
+		CoinBoard board = Child("CoinBoard", scene).AddComponent<CoinBoard>();
 		board.transform.position = new Vector3(-3f, 0.5f, -0.6f);
 		board.coinPrefab = Resources.Load("Prefabs/Coin") as GameObject;
 		board.marblePrefab = Resources.Load("Prefabs/Marble") as GameObject;
 		
-		CoinController coins = Inactive("CoinController", scene).AddComponent<CoinController>();
+		CoinController coins = Child("CoinController", scene).AddComponent<CoinController>();
 		coins.reference = reference;
 		coins.coinDummy = dummy;
 		coins.board = board;
 		
-		RingController rings = Inactive("RingController", scene).AddComponent<RingController>();
+		RingController rings = Child("RingController", scene).AddComponent<RingController>();
 		rings.ringPrefab = Prefab<Ring>("Prefabs/Ring");
 		rings.openingRingPrefab = Prefab<OpeningRing>("Prefabs/OpeningRing");
 		
-		scene.SetActive(true);
 	}
 	
-	/// <summary>
-	/// A root object that stays inactive, or a child of one, so fields are set before Awake.
-	/// </summary>
-	static GameObject Inactive(string pname, GameObject pparent)
+	static GameObject Child(string pname, GameObject pparent)
 	{
 		GameObject gameObject = new GameObject(pname);
-		if (pparent == null)
-			gameObject.SetActive(false);
-		else
-			gameObject.transform.parent = pparent.transform;
+		gameObject.transform.parent = pparent.transform;
 		return gameObject;
 	}
 	

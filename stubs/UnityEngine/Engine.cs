@@ -208,7 +208,7 @@ namespace UnityEngine
 		internal static Coroutine StartCoroutine(MonoBehaviour powner, IEnumerator proutine, string pmethod)
 		{
 			if (proutine == null) return null;
-			if (!powner.gameObject.on)
+			if (!powner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + powner.name + "' is inactive!");
 				return null;
