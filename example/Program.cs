@@ -232,6 +232,7 @@ public static class Program
 			"state: {0}  mode: {1}  credits: {2}  score: {3}  multiplier: x{4}  stage: {5}  reputation: {6:0.00}",
 			game.State, game.GameMode, game.Credits, ScoreController.Instance.Score, ScoreController.Instance.Multiplier,
 			StageController.Instance.Stage, game.Reputation));
+		PrintCoin();
 		Console.WriteLine("ui: " + string.Join(", ", Children(UIController.Instance.gameObject)
 			.Where(t => t.gameObject.activeInHierarchy && t.GetComponent<BaseUI>() != null).Select(t => t.GetComponent<BaseUI>().Type)));
 		foreach (GameObject gameObject in Walk().Where(g => g.activeInHierarchy))
@@ -241,6 +242,28 @@ public static class Program
 				Console.WriteLine(gameObject.name + ": " + label.text.Replace("\n", "\\n"));
 		}
 		Console.WriteLine("--");
+	}
+	
+	/// <summary>
+	/// In a level with a coin in play: its distance from the bowl's axis, the current ring's band and
+	/// whether the coin counts as inside it.
+	/// </summary>
+	static void PrintCoin()
+	{
+		CoinController coins = CoinController.Instance;
+		if (coins == null || !coins.ActiveCoin)
+			return;
+		Vector3 coin = coins.CoinPosition;
+		string ring = "none";
+		RingController rings = RingController.Instance;
+		if (rings.Ring && rings.Ring.Segments.Count > 0)
+		{
+			Vector3[] vertices = rings.Ring.Segments[0].GetComponent<MeshCollider>().sharedMesh.vertices;
+			IEnumerable<float> radii = vertices.Select(v => new Vector2(v.x, v.z).magnitude);
+			ring = string.Format(CultureInfo.InvariantCulture, "{0:0.00}-{1:0.00}", radii.Min(), radii.Max());
+		}
+		Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "coin: {0}  radius: {1:0.00}  ring: {2}  inside: {3}",
+			coins.ActiveCoin.State, new Vector2(coin.x, coin.z).magnitude, ring, rings.IsCoinInside() ? "yes" : "no"));
 	}
 	
 	#endregion

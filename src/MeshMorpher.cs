@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Blends the live mesh of a ring segment from one shape to the next. m_Mesh is the mesh the
-/// segment's collider uses; every change of its shape is told to the segment.
+/// segment's collider uses; the segment is told when it has taken its new shape.
 /// </summary>
 public class MeshMorpher : MonoBehaviour
 {
@@ -60,9 +60,10 @@ public class MeshMorpher : MonoBehaviour
 		m_Mesh.RecalculateBounds();
 		
 		if (blend >= 1f)
+		{
 			morphing = false;
-		
-		if (ringSegmentDelegate)
-			ringSegmentDelegate.UpdateColiderMesh();
+			if (ringSegmentDelegate)
+				ringSegmentDelegate.UpdateColiderMesh();
+		}
 	}
 }
