@@ -223,7 +223,8 @@ public static class Program
 	}
 	
 	/// <summary>
-	/// Prints the game state, the open UI roots and the text of every active label by object name.
+	/// Prints the game state, the open UI roots, the text of every active label by object name and
+	/// the bowls shown.
 	/// </summary>
 	static void PrintScreen()
 	{
@@ -232,6 +233,8 @@ public static class Program
 			"state: {0}  mode: {1}  credits: {2}  score: {3}  multiplier: x{4}  stage: {5}  reputation: {6:0.00}",
 			game.State, game.GameMode, game.Credits, ScoreController.Instance.Score, ScoreController.Instance.Multiplier,
 			StageController.Instance.Stage, game.Reputation));
+		if (SceneController.Instance.bowl)
+			Console.WriteLine("level bowl: " + SceneController.Instance.bowl.Type);
 		PrintCoin();
 		Console.WriteLine("ui: " + string.Join(", ", Children(UIController.Instance.gameObject)
 			.Where(t => t.gameObject.activeInHierarchy && t.GetComponent<BaseUI>() != null).Select(t => t.GetComponent<BaseUI>().Type)));
@@ -240,6 +243,9 @@ public static class Program
 			UILabel label = gameObject.GetComponent<UILabel>();
 			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
 				Console.WriteLine(gameObject.name + ": " + label.text.Replace("\n", "\\n"));
+			ShowroomBowl bowl = gameObject.GetComponent<ShowroomBowl>();
+			if (bowl != null)
+				Console.WriteLine("bowl: " + bowl.Type);
 		}
 		Console.WriteLine("--");
 	}

@@ -6,7 +6,7 @@
 // - Frame(): one frame of 1/60 s. Run(seconds): that many seconds of frames, stopping when Quit was requested.
 // - SetMousePosition(x, y), SetMouseButton(button, down), SetAcceleration(v), PressKey(key): input for the
 //   next frames; button Down/Up and key presses last one frame.
-// - Keyboard: the open on-screen keyboard or null; TypeText(text) appends to its text; CloseKeyboard() ends it.
+// - Keyboard: the open on-screen keyboard or null; TypeText(text) replaces its text (the user clears the field and types); CloseKeyboard() ends it.
 // - QuitRequested: Application.Quit was called. Roots: the scene's root objects, inactive ones included.
 // - Reset(): an empty scene at time 0 with default input, screen and no prefs file (for tests in one process).
 using System;
@@ -38,7 +38,7 @@ namespace UnityEngine
 			get { return TouchScreenKeyboard.current != null && TouchScreenKeyboard.current.active ? TouchScreenKeyboard.current : null; }
 		}
 
-		public static void TypeText(string ptext) { if (Keyboard != null) Keyboard.text += ptext; }
+		public static void TypeText(string ptext) { if (Keyboard != null) Keyboard.text = ptext; }
 
 		public static void CloseKeyboard()
 		{
