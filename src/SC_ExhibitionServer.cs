@@ -75,6 +75,7 @@ public class ExhibitionServer : GameObjectX {
 		}
 		else{
 			Debug.Log("No internet connection");
+			HighScoreController.Instance.ParseDownloadedScores(string.Empty); // No scores: the scoreboard shows the connection error
 		}
 	}
 	
