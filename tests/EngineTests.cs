@@ -104,4 +104,28 @@ public class EngineTests : GameTest
 			Console.SetError(errors);
 		}
 	}
+
+	[Fact]
+	public void RingSegmentMorphsToItsNewShapeAndIsToldOnceItIsIn()
+	{
+		StartScene(Prefs());
+		RingSegment segment = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/RingSegment", typeof(RingSegment))) as RingSegment;
+		RingSegmentMesh[] shapes = new RingSegmentMesh[2];
+		for (int i = 0; i < 2; i++)
+		{
+			shapes[i] = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/RingSegmentMesh", typeof(RingSegmentMesh))) as RingSegmentMesh;
+			shapes[i].Init(1f + i, 0.5f + i, 1f, 0.5f, 0f, 0.125f, 8);
+			segment.PushRingSegmentMesh(shapes[i]);
+		}
+		Mesh live = segment.GetComponent<MeshCollider>().sharedMesh;
+		Assert.Equal(shapes[0].ml.vertices, live.vertices);
+		Host.Run(0.25f);
+		Assert.Equal(1.5f, new Vector2(live.vertices[0].x, live.vertices[0].z).magnitude, 2);
+		segment.CoinInside = true;
+		Host.Run(0.2f);
+		Assert.True(segment.CoinInside);
+		Host.Run(0.1f);
+		Assert.Equal(shapes[1].ml.vertices, live.vertices);
+		Assert.False(segment.CoinInside);
+	}
 }
