@@ -10,7 +10,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
 		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float pf) { return (float)Math.Sin(pf); }
@@ -39,7 +38,6 @@ namespace UnityEngine
 		}
 		public static float Repeat(float pt, float plength) { return Clamp(pt - Floor(pt / plength) * plength, 0f, plength); }
 		public static float PingPong(float pt, float plength) { return plength - Abs(Repeat(pt, plength * 2f) - plength); }
-		public static bool Approximately(float pa, float pb) { return Abs(pb - pa) < Max(1E-06f * Max(Abs(pa), Abs(pb)), Epsilon * 8f); }
 	}
 
 	public static class Random
@@ -200,15 +198,6 @@ namespace UnityEngine
 			float s = Dot(pa, pb) < 0f ? -pt : pt;
 			return Normalize(new Quaternion(pa.x * (1 - pt) + pb.x * s, pa.y * (1 - pt) + pb.y * s, pa.z * (1 - pt) + pb.z * s, pa.w * (1 - pt) + pb.w * s));
 		}
-		public static Quaternion Slerp(Quaternion pa, Quaternion pb, float pt)
-		{
-			pt = Mathf.Clamp01(pt);
-			float d = Dot(pa, pb), sign = d < 0f ? -1f : 1f;
-			d = Mathf.Abs(d);
-			if (d > 0.9995f) return Lerp(pa, pb, pt);
-			float th = (float)Math.Acos(d), sa = Mathf.Sin((1 - pt) * th) / Mathf.Sin(th), sb = sign * Mathf.Sin(pt * th) / Mathf.Sin(th);
-			return Normalize(new Quaternion(pa.x * sa + pb.x * sb, pa.y * sa + pb.y * sb, pa.z * sa + pb.z * sb, pa.w * sa + pb.w * sb));
-		}
 		static Quaternion Normalize(Quaternion pq)
 		{
 			float m = Mathf.Sqrt(Dot(pq, pq));
@@ -332,11 +321,6 @@ namespace UnityEngine
 		public Vector3 MultiplyPoint3x4(Vector3 pv)
 		{
 			return new Vector3(m00 * pv.x + m01 * pv.y + m02 * pv.z + m03, m10 * pv.x + m11 * pv.y + m12 * pv.z + m13, m20 * pv.x + m21 * pv.y + m22 * pv.z + m23);
-		}
-		public Vector3 MultiplyPoint(Vector3 pv)
-		{
-			float w = m30 * pv.x + m31 * pv.y + m32 * pv.z + m33;
-			return MultiplyPoint3x4(pv) / w;
 		}
 		public Vector3 MultiplyVector(Vector3 pv)
 		{

@@ -35,7 +35,6 @@ namespace UnityEngine
 
 		// Deferred to the end of the frame (or of the frame in which the delay has passed).
 		public static void Destroy(Object pobj, float pt = 0f) { Engine.Destroy(pobj, pt); }
-		public static void DestroyImmediate(Object pobj) { Engine.DestroyNow(pobj); }
 
 		public static void DontDestroyOnLoad(Object ptarget)
 		{

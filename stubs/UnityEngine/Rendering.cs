@@ -11,36 +11,18 @@ namespace UnityEngine
 	{
 		internal Vector3[] mvertices = new Vector3[0];
 		internal int[] mtriangles = new int[0];
-		Vector3[] mnormals = new Vector3[0];
 		Vector2[] muv = new Vector2[0];
 
 		public Bounds bounds { get; set; }
 		// The getters return copies, as in Unity.
 		public Vector3[] vertices { get { return (Vector3[])mvertices.Clone(); } set { mvertices = (Vector3[])(value ?? new Vector3[0]).Clone(); } }
 		public int[] triangles { get { return (int[])mtriangles.Clone(); } set { mtriangles = (int[])(value ?? new int[0]).Clone(); } }
-		public Vector3[] normals { get { return (Vector3[])mnormals.Clone(); } set { mnormals = (Vector3[])(value ?? new Vector3[0]).Clone(); } }
 		public Vector2[] uv { get { return (Vector2[])muv.Clone(); } set { muv = (Vector2[])(value ?? new Vector2[0]).Clone(); } }
 
 		public void RecalculateBounds() { bounds = Bounds.Around(mvertices); }
 
-		public void RecalculateNormals()
-		{
-			Vector3[] n = new Vector3[mvertices.Length];
-			for (int i = 0; i + 2 < mtriangles.Length; i += 3)
-			{
-				int a = mtriangles[i], b = mtriangles[i + 1], c = mtriangles[i + 2];
-				Vector3 f = Vector3.Cross(mvertices[b] - mvertices[a], mvertices[c] - mvertices[a]);
-				n[a] += f; n[b] += f; n[c] += f;
-			}
-			for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-			mnormals = n;
-		}
-
-		public void Clear()
-		{
-			mvertices = new Vector3[0]; mtriangles = new int[0]; mnormals = new Vector3[0]; muv = new Vector2[0];
-			bounds = new Bounds();
-		}
+		// Nothing is lit, so there are no normals to keep.
+		public void RecalculateNormals() { }
 	}
 
 	public class Shader : Object
@@ -68,7 +50,6 @@ namespace UnityEngine
 		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetColor(string pname, Color pcolor) { colors[pname] = pcolor; }
 		public Color GetColor(string pname) { return colors.TryGetValue(pname, out Color c) ? c : new Color(0, 0, 0, 0); }
 		public void SetTexture(string pname, Texture ptexture) { textures[pname] = ptexture; }

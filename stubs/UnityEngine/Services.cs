@@ -82,7 +82,6 @@ namespace UnityEngine
 		public string text { get; set; }
 		public bool active { get; set; }
 		public bool done { get; internal set; }
-		public bool wasCanceled { get; internal set; }
 
 		public static TouchScreenKeyboard Open(string ptext, TouchScreenKeyboardType pkeyboardType = TouchScreenKeyboardType.Default, bool pautocorrection = true,
 			bool pmultiline = false, bool psecure = false, bool palert = false, string ptextPlaceholder = "")
