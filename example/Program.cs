@@ -117,7 +117,6 @@ public static class Program
 		RingController rings = Child("RingController", scene).AddComponent<RingController>();
 		rings.ringPrefab = Prefab<Ring>("Prefabs/Ring");
 		rings.openingRingPrefab = Prefab<OpeningRing>("Prefabs/OpeningRing");
-		
 	}
 	
 	static GameObject Child(string pname, GameObject pparent)
