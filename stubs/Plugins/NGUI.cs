@@ -10,7 +10,7 @@ public class UIWidget : MonoBehaviour
 }
 
 public class UILabel : UIWidget { public string text = ""; }
-public class UISprite : UIWidget { public string spriteName; }
+public class UISprite : UIWidget { }
 public class UIFilledSprite : UISprite { }
 public class UIRoot : MonoBehaviour { }
 public class UIAtlas : MonoBehaviour { public UIAtlas replacement; public float pixelSize = 1f; }
