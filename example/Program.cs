@@ -223,7 +223,7 @@ public static class Program
 	
 	/// <summary>
 	/// Prints the game state, the open UI roots, the text of every active label by object name and
-	/// the bowls shown.
+	/// the bowls shown; "--" ends it, on the log too, so a reader knows the log is in up to there.
 	/// </summary>
 	static void PrintScreen()
 	{
@@ -247,6 +247,7 @@ public static class Program
 				Console.WriteLine("bowl: " + bowl.Type);
 		}
 		Console.WriteLine("--");
+		Console.Error.WriteLine("--");
 	}
 	
 	/// <summary>

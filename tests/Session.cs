@@ -86,6 +86,8 @@ public sealed class Game : IDisposable
 {
 	readonly Process process;
 	readonly StringBuilder log = new StringBuilder();
+	int screensAnswered, screensLogged;
+	bool logEnded;
 	readonly List<string> output = new List<string>();
 	readonly string prefs;
 	double amplitude = 0.05, phase;
@@ -100,7 +102,16 @@ public sealed class Game : IDisposable
 		process = Dotnet("Example.dll", new[] { "--prefs", pprefs }.Concat(poptions).ToArray());
 		process.StartInfo.RedirectStandardInput = true;
 		process.StartInfo.Environment["http_proxy"] = "http://127.0.0.1:" + (pport == 0 ? Server.FreePort() : pport);
-		process.ErrorDataReceived += (sender, e) => { lock (log) log.AppendLine(e.Data); };
+		process.ErrorDataReceived += (sender, e) =>
+		{
+			lock (log)
+			{
+				if (e.Data == null) logEnded = true;
+				else if (e.Data == "--") screensLogged++;
+				else log.AppendLine(e.Data);
+				Monitor.PulseAll(log);
+			}
+		};
 		process.Start();
 		process.BeginErrorReadLine();
 	}
@@ -134,24 +145,24 @@ public sealed class Game : IDisposable
 			if (line == null) Assert.Fail("the example ended: " + Log);
 			(line.StartsWith("state: ") || lines.Count > 0 ? lines : output).Add(line);
 		}
+		screensAnswered++;
 		return string.Join("\n", lines);
 	}
 
 	public string Output { get { return string.Join("\n", output); } }
 
 	/// <summary>
-	/// The log so far, read once it has been quiet for 0.1 s (it comes on its own pipe).
+	/// The log up to the last `screen` answer read (it comes on its own pipe, where the example ends
+	/// each answer with "--" too).
 	/// </summary>
 	public string Log
 	{
 		get
 		{
-			for (string last = null; ; Thread.Sleep(100))
+			lock (log)
 			{
-				string now;
-				lock (log) now = log.ToString();
-				if (now == last) return now;
-				last = now;
+				while (screensLogged < screensAnswered && !logEnded) Monitor.Wait(log);
+				return log.ToString();
 			}
 		}
 	}
