@@ -517,7 +517,7 @@ public class AudioController : MonoBehaviour
 			if(ambientAudio)
 				ambientAudio.SetVolume(GetVolume(AudioType.Ambient), true);
 
-			if(discussionAudio && !discussionAudio.AudioSource.isPlaying)
+			if(firstDiscussion)
 			{
 				StartCoroutine("DiscussionAudioTimer");
 			}

@@ -85,6 +85,9 @@ public class AudioSourceX : MonoBehaviour {
 		if (!pfade) {
 			audioSource.volume = targetVolume;
 		}
+		else {
+			fadeSpeed = fadeSpeedDefault;
+		}
 		
 		return targetVolume;
 	}

@@ -244,8 +244,8 @@ public class GameController : MonoBehaviour
 		{
 			MemoryCleanup();
 			
-			playTimeTotalSeconds = Statistics.Instance.GetFloat(StatsType.PlayTimeTotalSeconds);
-			Statistics.Instance.UpdateStats(StatsType.PlayTimeTotalSeconds, playTimeTotalSeconds + playTimeRoundSeconds);
+			playTimeTotalSeconds = Statistics.Instance.GetFloat(StatsType.PlayTimeTotalSeconds) + playTimeRoundSeconds;
+			Statistics.Instance.UpdateStats(StatsType.PlayTimeTotalSeconds, playTimeTotalSeconds);
 			playTimeRoundSeconds = 0f;
 			
 			ResetReputation();
@@ -314,7 +314,7 @@ public class GameController : MonoBehaviour
 			//  Bad reaction fade-out
 			if (reputation == 0)
 			{
-				SetState(GameState.InitCoin);
+				CoinController.Instance.ActiveCoin.State = CoinState.Inactive;
 			}
 			else
 			{

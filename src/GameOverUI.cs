@@ -70,12 +70,7 @@ public class GameOverUI : BaseUI
 	{
 		keyboard = null;
 		
-		if(GameController.Instance.ForExhibition)
-		{
-			playerName = string.Empty;
-		}
-		
-		PlayerPrefs.SetString(PlayerPrefsKeys.PlayerName, playerName);
+		PlayerPrefs.SetString(PlayerPrefsKeys.PlayerName, GameController.Instance.ForExhibition ? string.Empty : playerName);
 	}
 
 	public override void Update()
@@ -172,7 +167,7 @@ public class GameOverUI : BaseUI
     {
 		if(keyboard == null)
 		{
-			if(AutoSubmitHighScore())
+			if(AutoSubmitHighScore() && !GameController.Instance.ForExhibition)
 			{
 				SubmitScore();
 			}

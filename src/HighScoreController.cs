@@ -77,6 +77,7 @@ public class HighScoreController : GameObjectX
 	public override void Awake()
 	{
 		base.Awake();
+		ReadScoresFromDefaults();
 
 		// Debug support
 		if (GameController.Instance.DebugMode)

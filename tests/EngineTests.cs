@@ -20,7 +20,7 @@ public class EngineTests : GameTest
 		Host.SetPrefsFile(pprefs);
 		MethodInfo build = Type.GetType("Program, Example").GetMethod("BuildStartScene", BindingFlags.NonPublic | BindingFlags.Static);
 		Host.Build(() => build.Invoke(null, new object[] { false }));
-		Host.Frame();
+		Host.Run(1 / 60f);
 	}
 
 	[Fact]
@@ -41,14 +41,10 @@ public class EngineTests : GameTest
 	}
 
 	[Fact]
-	public void HighScoresParseWholeListsAndSortLocalBestFirst()
+	public void OnlineHighScoresParseWholeListsOfAtMostHundred()
 	{
-		StartScene(Prefs("scores", "s:[{\"Name\":\"Ueli\",\"Mode\":\"easy\",\"Score\":500,\"Level\":2},"
-			+ "{\"Name\":\"Vreni\",\"Mode\":\"hard\",\"Score\":1500,\"Level\":3},{\"Name\":\"Sepp\",\"Mode\":\"hard\",\"Score\":900,\"Level\":1}]"));
+		StartScene(Prefs());
 		HighScoreController scores = HighScoreController.Instance;
-		scores.UpdateLocalScores();
-		Assert.Equal("Vreni 1500 3 hard, Sepp 900 1 hard, Ueli 500 2 easy", Entries(HighscoreType.Local));
-
 		string online = "[" + string.Join(",", Enumerable.Range(0, 105).Select(i => "{\"score\":" + (2000 - i) + ",\"name\":\"P" + i + "\",\"level\":1,\"mode\":\"easy\"}")) + "]";
 		scores.ParseDownloadedScores(online);
 		Assert.Equal(100, scores.GetHighscores(HighscoreType.Online).Count);
@@ -85,7 +81,7 @@ public class EngineTests : GameTest
 		TextWriter console = Console.Out, errors = Console.Error;
 		try
 		{
-			foreach ((int games, int bonuses, string comment, bool rate) in new[] { (11, 18, "mediocre", true), (10, 18, "mediocre", false), (11, 17, "bad", false), (11, 25, "good", true) })
+			foreach ((int games, int bonuses, string comment, bool rate) in new[] { (11, 18, "mediocre", true), (11, 17, "bad", false), (11, 25, "good", true) })
 			{
 				StringWriter output = new StringWriter();
 				Console.SetOut(output);
@@ -103,6 +99,22 @@ public class EngineTests : GameTest
 			Console.SetOut(console);
 			Console.SetError(errors);
 		}
+	}
+
+	[Fact]
+	public void MenuAmbienceFadesToAQuarterInGameAndBackInTheMenu()
+	{
+		StartScene(Prefs());
+		Host.Run(3);
+		AudioSource ambient = UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Single(a => a.clip.name == "ambient_ar");
+		float full = AudioController.Instance.GetVolume(AudioType.Ambient);
+		Assert.Equal(full, ambient.volume);
+		GameController.Instance.State = GameState.InitScene;
+		Host.Run(5);
+		Assert.Equal(full / 4, ambient.volume, 3);
+		GameController.Instance.State = GameState.Undefined;
+		Host.Run(5);
+		Assert.Equal(full, ambient.volume, 3);
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 // One test per job of JOBS.md, each run through the example host (and the server stand-in where
 // the job talks to the server).
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static Game;
 
@@ -29,6 +30,12 @@ public class JobTests : GameTest
 		Assert.Contains("play Apz_Diskussion", log);
 		Assert.Contains("AudioSource: play Schellenklang", log);
 		Assert.Contains("AudioSource: play ambient_ar", log);
+		Assert.Single(Regex.Matches(log, "Next discussion"));
+
+		game.Do("tap StartGame", "wait 9", "key Escape", "wait 4").Screen();
+		int back = game.Log.Length;
+		game.Do("wait 15").Screen();
+		Assert.Contains("play Apz_Diskussion", game.Log.Substring(back));
 	}
 
 	[Fact]
@@ -108,22 +115,23 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_CoinsLostByReputationTapAndLeavingBandEndGameAndCount()
+	public void Job06_CoinsLostByTapLeavingBandAndReputationEndGameOnceAndCount()
 	{
 		using Game game = new Game(Prefs(), 0);
 		game.StartRound().ThrowIn().Steer(10, Running);
-		game.Steer(2);
-		var outside = game.Steer(20, null, -0.15);
-		Assert.StartsWith("state: InitCoin  mode: AR  credits: 2", outside[^1]);
-		Assert.True(Value(outside[^2], "reputation") < 0.1, outside[^2]);
+		Assert.StartsWith("state: InitCoin  mode: AR  credits: 2", game.TapOut().Screen());
+
+		Assert.StartsWith("state: InitCoin  mode: AR  credits: 1", game.Do("wait 2").ThrowIn().Do("wait 5").Screen());
 
 		game.Do("wait 2").ThrowIn().Steer(10, Running);
-		Assert.StartsWith("state: InitCoin  mode: AR  credits: 1", game.TapOut().Screen());
-
-		string over = game.Do("wait 2").ThrowIn().Do("wait 5").Screen();
+		game.Steer(2);
+		var outside = game.Steer(20, null, 1.3);
+		Assert.True(Value(outside[^2], "reputation") < 0.1, outside[^2]);
+		string over = game.Do("wait 3").Screen();
 		Assert.StartsWith("state: GameOver  mode: AR  credits: 0", over);
+		Assert.Equal("ui: Legal", Ui(over));
 		var prefs = game.PrefsNow();
-		Assert.Equal(("s:3", "s:2"), (prefs["stats_throwins"], prefs["stats_failed_throwins"]));
+		Assert.Equal(("s:3", "s:1", "s:1"), (prefs["stats_throwins"], prefs["stats_failed_throwins"], prefs["stats_games_played"]));
 		Assert.True(Seconds(prefs["stats_ringtime_total"]) > 1 && Seconds(prefs["stats_playtime_total"]) > 10, prefs["stats_playtime_total"]);
 	}
 
@@ -177,10 +185,14 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_BowlSelectionRefusesLockedSelectsUnlockedForMenuAndRound()
+	public void Job09_ThirdAwardUnlocksBowlThatSelectionOffersForMenuAndRound()
 	{
-		using Game game = new Game(Prefs("Dinosaurier", "i:1"), 0);
-		game.Do("wait 8", "tap SwitchDifficulty", "wait 3", "tap BowlSelection", "wait 3");
+		using Game game = new Game(Prefs("stats_games_played", "s:19", "award_freelook", "s:True", "award_multiplier", "s:True"), 0);
+		string bowls = game.StartRound().Lose().Lose().Lose().Do("wait 3", "tap Continue", "wait 3").Screen();
+		Assert.EndsWith("BowlsUnlocked", Ui(bowls));
+		Assert.Equal("Schössle freigschpillt!", Label(bowls, "TitleLabel"));
+		Assert.Equal(new[] { "bowl: Dinosaurier" }, bowls.Split('\n').Where(l => l.StartsWith("bowl: ")));
+		game.Do("tap Continue", "wait 3", "tap OK", "wait 3", "tap Exit", "wait 5", "tap SwitchDifficulty", "wait 3", "tap BowlSelection", "wait 3");
 		Assert.Null(Label(game.Do("tap Next", "wait 1").Screen(), "IsLockedLabel"));
 		string locked = game.Do("tap Next", "wait 1", "tap Select", "wait 3").Screen();
 		Assert.Equal("ui: Background, BowlSelection", Ui(locked));
@@ -271,12 +283,15 @@ public class JobTests : GameTest
 	{
 		using Server server = new Server(dir);
 		using Game game = new Game(Prefs("stats_games_played", "s:19", "send_player_name", "s:true"), server.port, "--exhibition");
-		game.StartRound().Lose().Lose().Lose().Do("wait 3", "tap Continue", "wait 3");
-		game.Do("tap PlayerName", "type Vreni", "wait 0.1", "enter", "wait 0.1", "tap Restart", "wait 3");
+		game.StartRound().Round(1);
+		game.Do("tap Continue", "wait 3", "tap PlayerName", "type Vreni", "wait 0.1", "enter", "wait 0.1", "tap Restart", "wait 3", "tap Restart", "wait 3");
 		string over = game.Screen();
 		Assert.StartsWith("state: GameOver", over);
 		Assert.Equal("ui: GameOver", Ui(over));
 		Assert.Equal("s:", game.PrefsNow()["player_name"]);
+		game.Do("tap Exit", "wait 5").Screen();
+		Assert.Single(Regex.Matches(game.PrefsNow()["scores"], "\"Name\":\"Vreni\""));
+		Assert.Single(Regex.Matches(server.Stored, "\"username\":\"Vreni\""));
 		Assert.Contains("\"achievements\":[{\"username\":\"TEST USER\"}]", server.Stored);
 	}
 
@@ -316,11 +331,11 @@ public class JobTests : GameTest
 			string awards = game.Do("wait 8", "tap Awards", "wait 3").Screen();
 			Assert.Equal("3 vo 12 Errungeschafte freigschalte", Label(awards, "AwardsUnlockedLabel"));
 			Assert.Equal("92", Label(game.Do("tap Statistics", "wait 1").Screen(), "StatisticsValueLabel").Split("\\n\\n")[6]);
-			string local = game.Do("tap Back", "wait 3", "tap Scoreboard", "wait 3").Screen();
-			Assert.Equal("Vreni\\n", Label(local, "NameLabel"));
+			Assert.Equal("Vreni", Label(game.Do("tap Back", "wait 3", "tap StartGame", "wait 9").Round(1), "PlayerName"));
+			string local = game.Do("tap Exit", "wait 5", "tap Scoreboard", "wait 3").Screen();
+			Assert.Equal("Vreni\\nVreni\\n", Label(local, "NameLabel"));
 			Assert.Equal("Dinosaurier", Label(game.Do("tap Back", "wait 3", "tap SwitchDifficulty", "wait 3").Screen(), "bowl"));
-			string over = game.Do("tap StartGame", "wait 9").Lose("Marble(Clone)").Lose("Marble(Clone)").Lose("Marble(Clone)").Do("wait 3").Screen();
-			Assert.Equal(("Dinosaurier", "Vreni"), (Label(over, "level bowl"), Label(over, "PlayerName")));
+			Assert.Equal("Dinosaurier", Label(game.Do("tap StartGame", "wait 9").Screen(), "level bowl"));
 		}
 	}
 }

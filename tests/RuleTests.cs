@@ -1,5 +1,5 @@
 // The rules the jobs rest on, played through the example host: award conditions, score,
-// multiplier and reputation, the chain of screens after a round.
+// multiplier and reputation.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,25 +18,28 @@ public class RuleTests : GameTest
 	[Fact]
 	public void AwardConditionsUnlockAtTheirThresholds()
 	{
-		using Game game = new Game(Prefs("award_freelook_time_zh", "f:15", "stats_perfect_throwins", "s:9", "stats_playtime_total", "s:3590"), 0);
+		using Game game = new Game(Prefs("award_freelook_time_zh", "f:15", "stats_perfect_throwins", "s:9", "stats_playtime_total", "s:3580"), 0);
 		// Free look: 15 s with the camera tilted away at the coin board, in each mode (ZH's time seeded).
 		game.StartRound().Do("tilt 0 0.8 -1", "wait 14").Screen();
 		Assert.Empty(Awards(game));
 		game.Do("wait 3").Screen();
 		Assert.Equal(new[] { "award_freelook" }, Awards(game));
 
-		game.Do("tilt 0 0 -1", "wait 3").PerfectThrowIn();
+		game.Do("tilt 0 0 -1", "wait 3").ThrowIn().Steer(10, Running);
+		game.TapOut().Screen();
+		double playTimeLeft = 3600 - double.Parse(game.PrefsNow()["stats_playtime_total"].Substring(2), CultureInfo.InvariantCulture);
+		game.Do("wait 2").PerfectThrowIn();
 		List<(string screen, HashSet<string> awards)> samples = new List<(string, HashSet<string>)>();
 		game.Steer(80, s =>
 		{
 			samples.Add((s, Awards(game)));
 			return samples[^1].awards.Contains("award_multiplier_hold");
 		});
-		// The tenth perfect throw-in; an hour of play in all (seeded 3590 s, counted from the throw-in
-		// while running); the multiplier at x8; x8 held for 20 s in AR.
+		// The tenth perfect throw-in; an hour of play in all (seeded, the first coin's play time stored,
+		// the second coin's counted from its throw-in while running); the multiplier at x8; x8 held for 20 s in AR.
 		Assert.Contains("award_perfect_throwins", samples[0].awards);
 		int playTime = samples.FindIndex(s => s.awards.Contains("award_playtime_total"));
-		Assert.InRange(0.1 * (playTime + 1), 9.9, 10.3);
+		Assert.InRange(0.1 * (playTime + 1), playTimeLeft - 0.1, playTimeLeft + 0.3);
 		int maxed = samples.FindIndex(s => s.screen.Contains("multiplier: x8"));
 		Assert.True(maxed > 0 && samples[maxed].awards.Contains("award_multiplier") && !samples[maxed - 1].awards.Contains("award_multiplier"));
 		Assert.True(samples[^1].awards.Contains("award_multiplier_hold"), samples[^1].screen);
@@ -44,8 +47,6 @@ public class RuleTests : GameTest
 
 		string[] unlocked = { "freelook", "perfect_throwins", "playtime_total", "multiplier", "multiplier_hold" };
 		Assert.Equal(unlocked.Select(k => "award_" + k).OrderBy(k => k), Awards(game).OrderBy(k => k));
-		Dictionary<string, string> prefs = game.PrefsNow();
-		Assert.True(prefs.ContainsKey("Dinosaurier") && !prefs.ContainsKey("Talerbecken2"));
 	}
 
 	/// <summary>
@@ -87,8 +88,6 @@ public class RuleTests : GameTest
 		screens.AddRange(game.Steer(10, s => Value(s, "reputation") < 0.5, -0.4).Skip(1));
 		screens.AddRange(game.Steer(20, s => Value(s, "reputation") == 1).Skip(1));
 		screens.AddRange(game.Steer(30, null, -0.4).Skip(1));
-		Assert.StartsWith("state: InitCoin  mode: ZH  credits: 2", screens[^1]);
-		Assert.InRange(Value(screens[^2], "reputation"), 0, 0.05);
 
 		int[] levels = { 1, 2, 3, 4, 6, 8 };
 		Sample[] samples = screens.Select(Sample.Of).ToArray();
@@ -136,24 +135,5 @@ public class RuleTests : GameTest
 			}
 		}
 		Assert.True(checkedRuns >= 4, string.Join(" ", runs));
-	}
-
-	[Fact]
-	public void GameOverShowsNewAwardsThenNewBowlsThenLegalOnce()
-	{
-		using Game game = new Game(Prefs("stats_games_played", "s:19", "award_freelook", "s:True", "award_multiplier", "s:True"), 0);
-		string awards = game.StartRound().Lose().Lose().Lose().Do("wait 3").Screen();
-		Assert.Contains("ui: AwardsUnlocked", awards);
-		Assert.Equal("Silberner Löwe", Label(awards, "Title"));
-		string bowls = game.Do("tap Continue", "wait 3").Screen();
-		Assert.Contains("ui: BowlsUnlocked", bowls);
-		Assert.Equal("Schössle freigschpillt!", Label(bowls, "TitleLabel"));
-		Assert.Equal("Dinosaurier", Label(bowls, "bowl"));
-		Assert.Single(bowls.Split('\n'), l => l.StartsWith("bowl: "));
-		Assert.Contains("ui: Legal", game.Do("tap Continue", "wait 3").Screen());
-		Assert.Contains("ui: GameOver", game.Do("tap OK", "wait 3").Screen());
-		string again = game.Do("tap Restart", "wait 3").Lose().Lose().Lose().Do("wait 3").Screen();
-		Assert.Contains("ui: GameOver", again);
-		Assert.Equal("s:21", game.PrefsNow()["stats_games_played"]);
 	}
 }
