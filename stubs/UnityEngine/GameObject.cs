@@ -36,7 +36,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return mactiveSelf; } }
 		internal bool activeSelfRaw { set { mactiveSelf = value; } }
 		public bool activeInHierarchy { get { return mactiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active { get { return activeInHierarchy; } }
 
 		public void SetActive(bool pvalue)
 		{
@@ -94,9 +94,7 @@ namespace UnityEngine
 		#endregion
 		#region Messages
 
-		public void SendMessage(string pmethodName) { SendMessage(pmethodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string pmethodName, SendMessageOptions poptions) { SendMessage(pmethodName, null, poptions); }
-		public void SendMessage(string pmethodName, object pvalue) { SendMessage(pmethodName, pvalue, SendMessageOptions.RequireReceiver); }
 
 		// Every method of that name on every component; one without parameters is called even when a value is given.
 		public void SendMessage(string pmethodName, object pvalue, SendMessageOptions poptions)
@@ -127,14 +125,10 @@ namespace UnityEngine
 		public override string name { get { return mgameObject?.name; } set { mgameObject.name = value; } }
 		public string tag { get { return mgameObject.tag; } set { mgameObject.tag = value; } }
 
-		public Component GetComponent(Type ptype) { return mgameObject.GetComponent(ptype); }
 		public T GetComponent<T>() { return mgameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>(bool pincludeInactive = false) { return mgameObject.GetComponentInChildren<T>(pincludeInactive); }
 		public T[] GetComponentsInChildren<T>(bool pincludeInactive = false) { return mgameObject.GetComponentsInChildren<T>(pincludeInactive); }
 
-		public void SendMessage(string pmethodName) { mgameObject.SendMessage(pmethodName); }
-		public void SendMessage(string pmethodName, SendMessageOptions poptions) { mgameObject.SendMessage(pmethodName, poptions); }
-		public void SendMessage(string pmethodName, object pvalue) { mgameObject.SendMessage(pmethodName, pvalue); }
 		public void SendMessage(string pmethodName, object pvalue, SendMessageOptions poptions) { mgameObject.SendMessage(pmethodName, pvalue, poptions); }
 	}
 
