@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Impulse = 1 }
 
 	public class Collider : Component
 	{
@@ -29,7 +29,7 @@ namespace UnityEngine
 		public Bounds bounds { get { return Bounds.Around(WorldPoints()); } }
 		internal virtual IEnumerable<Vector3> WorldPoints() { yield break; }
 		// Nearest hit of the ray within pmax, or false.
-		internal virtual bool Cast(Ray pray, float pmax, out float pdistance, out Vector3 pnormal) { pdistance = 0; pnormal = Vector3.zero; return false; }
+		internal virtual bool Cast(Ray pray, float pmax, out float pdistance) { pdistance = 0; return false; }
 	}
 
 	public class BoxCollider : Collider
@@ -44,14 +44,14 @@ namespace UnityEngine
 				yield return m.MultiplyPoint3x4(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1)));
 		}
 
-		internal override bool Cast(Ray pray, float pmax, out float pdistance, out Vector3 pnormal)
+		internal override bool Cast(Ray pray, float pmax, out float pdistance)
 		{
 			// Slab test in the box's local space; a ray starting inside does not hit (Unity's rule).
 			Matrix4x4 m = transform.localToWorldMatrix, inv = m.inverse;
 			Vector3 o = inv.MultiplyPoint3x4(pray.origin), d = inv.MultiplyVector(pray.direction);
 			float tin = float.NegativeInfinity, tout = float.PositiveInfinity;
 			int axis = -1;
-			pdistance = 0; pnormal = Vector3.zero;
+			pdistance = 0;
 			for (int i = 0; i < 3; i++)
 			{
 				float lo = center[i] - size[i] * 0.5f, hi = center[i] + size[i] * 0.5f;
@@ -65,9 +65,6 @@ namespace UnityEngine
 			Vector3 point = m.MultiplyPoint3x4(o + d * tin);
 			pdistance = Vector3.Distance(pray.origin, point);
 			if (pdistance > pmax) return false;
-			// Normal: the face's axis through the inverse transpose, facing the ray.
-			pnormal = new Vector3(inv[axis, 0], inv[axis, 1], inv[axis, 2]).normalized;
-			if (Vector3.Dot(pnormal, pray.direction) > 0f) pnormal = -pnormal;
 			return true;
 		}
 	}
@@ -90,12 +87,11 @@ namespace UnityEngine
 			return new[] { c - Vector3.one * r, c + Vector3.one * r };
 		}
 
-		internal override bool Cast(Ray pray, float pmax, out float pdistance, out Vector3 pnormal)
+		internal override bool Cast(Ray pray, float pmax, out float pdistance)
 		{
 			Vector3 c = WorldCenter(out float r), oc = pray.origin - c;
 			float b = Vector3.Dot(oc, pray.direction), q = oc.sqrMagnitude - r * r, disc = b * b - q;
 			pdistance = -b - Mathf.Sqrt(Mathf.Max(disc, 0f));
-			pnormal = (pray.GetPoint(pdistance) - c).normalized;
 			return q > 0f && disc >= 0f && pdistance >= 0f && pdistance <= pmax;
 		}
 	}
@@ -112,10 +108,10 @@ namespace UnityEngine
 			return sharedMesh.mvertices.Select(v => m.MultiplyPoint3x4(v));
 		}
 
-		internal override bool Cast(Ray pray, float pmax, out float pdistance, out Vector3 pnormal)
+		internal override bool Cast(Ray pray, float pmax, out float pdistance)
 		{
 			// Every triangle in world space, both faces (Moeller-Trumbore); the nearest counts.
-			pdistance = pmax; pnormal = Vector3.zero;
+			pdistance = pmax;
 			if (sharedMesh == null) return false;
 			Vector3[] w = WorldPoints().ToArray();
 			int[] tris = sharedMesh.mtriangles;
@@ -130,8 +126,6 @@ namespace UnityEngine
 				float u = Vector3.Dot(s, p) / det, v = Vector3.Dot(pray.direction, q) / det, t = Vector3.Dot(e2, q) / det;
 				if (u < 0f || v < 0f || u + v > 1f || t < 0f || t > pdistance) continue;
 				pdistance = t;
-				pnormal = Vector3.Cross(e1, e2).normalized;
-				if (Vector3.Dot(pnormal, pray.direction) > 0f) pnormal = -pnormal;
 				hit = true;
 			}
 			return hit;
@@ -145,16 +139,12 @@ namespace UnityEngine
 		public float mass = 1f;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		Vector3 macceleration;
 
-		public void AddForce(Vector3 pforce, ForceMode pmode = ForceMode.Force)
+		public void AddForce(Vector3 pforce, ForceMode pmode)
 		{
 			switch (pmode)
 			{
-				case ForceMode.Force: macceleration += pforce / mass; break;
-				case ForceMode.Acceleration: macceleration += pforce; break;
 				case ForceMode.Impulse: velocity += pforce / mass; break;
-				case ForceMode.VelocityChange: velocity += pforce; break;
 			}
 		}
 
@@ -162,10 +152,9 @@ namespace UnityEngine
 		{
 			if (!isKinematic)
 			{
-				velocity += (macceleration + (useGravity ? Physics.gravity : Vector3.zero)) * pdeltaTime;
+				velocity += (useGravity ? Physics.gravity : Vector3.zero) * pdeltaTime;
 				transform.position += velocity * pdeltaTime;
 			}
-			macceleration = Vector3.zero;
 		}
 	}
 
@@ -177,8 +166,7 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
+		public Vector3 point;
 		public Collider collider;
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		public Transform transform
@@ -195,7 +183,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }, { "Bowl", 8 } };
-		public int value;
 		public static int NameToLayer(string playerName) { return playerName != null && layers.TryGetValue(playerName, out int l) ? l : -1; }
 	}
 
@@ -215,8 +202,8 @@ namespace UnityEngine
 			List<RaycastHit> hits = new List<RaycastHit>();
 			foreach (Collider c in Colliders())
 			{
-				if (c.gameObject.layer == 2 || !c.Cast(pray, pdistance, out float d, out Vector3 n)) continue;
-				hits.Add(new RaycastHit { point = pray.GetPoint(d), normal = n, distance = d, collider = c });
+				if (c.gameObject.layer == 2 || !c.Cast(pray, pdistance, out float d)) continue;
+				hits.Add(new RaycastHit { point = pray.GetPoint(d), collider = c });
 			}
 			return hits.ToArray();
 		}
