@@ -18,9 +18,7 @@ namespace UnityEngine
 		public static float Sqrt(float pf) { return (float)Math.Sqrt(pf); }
 		public static float Pow(float pf, float pp) { return (float)Math.Pow(pf, pp); }
 		public static float Abs(float pf) { return Math.Abs(pf); }
-		public static int Abs(int pf) { return Math.Abs(pf); }
 		public static float Min(float pa, float pb) { return pa < pb ? pa : pb; }
-		public static int Min(int pa, int pb) { return pa < pb ? pa : pb; }
 		public static float Max(float pa, float pb) { return pa > pb ? pa : pb; }
 		public static int Max(int pa, int pb) { return pa > pb ? pa : pb; }
 		public static float Sign(float pf) { return pf >= 0f ? 1f : -1f; }
@@ -28,7 +26,6 @@ namespace UnityEngine
 		public static int FloorToInt(float pf) { return (int)Math.Floor(pf); }
 		public static int RoundToInt(float pf) { return (int)Math.Round(pf); }
 		public static float Clamp(float pv, float pmin, float pmax) { return pv < pmin ? pmin : pv > pmax ? pmax : pv; }
-		public static int Clamp(int pv, int pmin, int pmax) { return pv < pmin ? pmin : pv > pmax ? pmax : pv; }
 		public static float Clamp01(float pv) { return Clamp(pv, 0f, 1f); }
 		public static float Lerp(float pa, float pb, float pt) { return pa + (pb - pa) * Clamp01(pt); }
 		public static float MoveTowards(float pcurrent, float ptarget, float pmaxDelta)
@@ -62,12 +59,10 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
-		public static Vector2 operator +(Vector2 pa, Vector2 pb) { return new Vector2(pa.x + pb.x, pa.y + pb.y); }
 		public static Vector2 operator -(Vector2 pa, Vector2 pb) { return new Vector2(pa.x - pb.x, pa.y - pb.y); }
 		public static bool operator ==(Vector2 pa, Vector2 pb) { return (pa - pb).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator !=(Vector2 pa, Vector2 pb) { return !(pa == pb); }
 		public static implicit operator Vector3(Vector2 pv) { return new Vector3(pv.x, pv.y, 0); }
-		public static implicit operator Vector2(Vector3 pv) { return new Vector2(pv.x, pv.y); }
 		public override bool Equals(object pother) { return pother is Vector2 v && x == v.x && y == v.y; }
 		public override int GetHashCode() { return HashCode.Combine(x, y); }
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
@@ -77,12 +72,10 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float px, float py, float pz) { x = px; y = py; z = pz; }
-		public Vector3(float px, float py) { x = px; y = py; z = 0; }
 
 		public float this[int pi]
 		{
 			get { return pi == 0 ? x : pi == 1 ? y : z; }
-			set { if (pi == 0) x = value; else if (pi == 1) y = value; else z = value; }
 		}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
@@ -95,7 +88,6 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
-		public void Normalize() { this = normalized; }
 
 		public static float Dot(Vector3 pa, Vector3 pb) { return pa.x * pb.x + pa.y * pb.y + pa.z * pb.z; }
 		public static Vector3 Cross(Vector3 pa, Vector3 pb) { return new Vector3(pa.y * pb.z - pa.z * pb.y, pa.z * pb.x - pa.x * pb.z, pa.x * pb.y - pa.y * pb.x); }
@@ -118,9 +110,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 pa, Vector3 pb) { return new Vector3(pa.x + pb.x, pa.y + pb.y, pa.z + pb.z); }
 		public static Vector3 operator -(Vector3 pa, Vector3 pb) { return new Vector3(pa.x - pb.x, pa.y - pb.y, pa.z - pb.z); }
-		public static Vector3 operator -(Vector3 pa) { return new Vector3(-pa.x, -pa.y, -pa.z); }
 		public static Vector3 operator *(Vector3 pa, float pd) { return new Vector3(pa.x * pd, pa.y * pd, pa.z * pd); }
-		public static Vector3 operator *(float pd, Vector3 pa) { return pa * pd; }
 		public static Vector3 operator /(Vector3 pa, float pd) { return new Vector3(pa.x / pd, pa.y / pd, pa.z / pd); }
 		public static bool operator ==(Vector3 pa, Vector3 pb) { return (pa - pb).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator !=(Vector3 pa, Vector3 pb) { return !(pa == pb); }
@@ -177,7 +167,6 @@ namespace UnityEngine
 		}
 		static float Wrap(double prad) { float d = Mathf.Repeat((float)(prad * 180.0 / Math.PI), 360f); return d >= 360f ? 0f : d; }
 
-		public static Quaternion LookRotation(Vector3 pforward) { return LookRotation(pforward, Vector3.up); }
 		public static Quaternion LookRotation(Vector3 pforward, Vector3 pup)
 		{
 			Vector3 fz = pforward.normalized;
@@ -348,10 +337,6 @@ namespace UnityEngine
 		public static bool operator ==(Color pa, Color pb) { return new Vector4(pa.r, pa.g, pa.b, pa.a) == new Vector4(pb.r, pb.g, pb.b, pb.a); }
 		public static bool operator !=(Color pa, Color pb) { return !(pa == pb); }
 		public static implicit operator Color(Color32 pc) { return new Color(pc.r / 255f, pc.g / 255f, pc.b / 255f, pc.a / 255f); }
-		public static implicit operator Color32(Color pc)
-		{
-			return new Color32((byte)Mathf.RoundToInt(Mathf.Clamp01(pc.r) * 255f), (byte)Mathf.RoundToInt(Mathf.Clamp01(pc.g) * 255f), (byte)Mathf.RoundToInt(Mathf.Clamp01(pc.b) * 255f), (byte)Mathf.RoundToInt(Mathf.Clamp01(pc.a) * 255f));
-		}
 		public override bool Equals(object pother) { return pother is Color c && r == c.r && g == c.g && b == c.b && a == c.a; }
 		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
@@ -368,18 +353,11 @@ namespace UnityEngine
 		public Vector3 center, extents;
 		public Bounds(Vector3 pcenter, Vector3 psize) { center = pcenter; extents = psize * 0.5f; }
 
-		public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
 		public void SetMinMax(Vector3 pmin, Vector3 pmax) { extents = (pmax - pmin) * 0.5f; center = pmin + extents; }
 		public void Encapsulate(Vector3 ppoint) { SetMinMax(Vector3.Min(min, ppoint), Vector3.Max(max, ppoint)); }
-		public void Encapsulate(Bounds pb) { Encapsulate(pb.min); Encapsulate(pb.max); }
-		public bool Contains(Vector3 pp)
-		{
-			Vector3 lo = min, hi = max;
-			return pp.x >= lo.x && pp.x <= hi.x && pp.y >= lo.y && pp.y <= hi.y && pp.z >= lo.z && pp.z <= hi.z;
-		}
 		public bool Intersects(Bounds pb)
 		{
 			Vector3 lo = min, hi = max, olo = pb.min, ohi = pb.max;
@@ -405,7 +383,7 @@ namespace UnityEngine
 		Vector3 mdirection;
 		public Vector3 origin;
 		public Ray(Vector3 porigin, Vector3 pdirection) { origin = porigin; mdirection = pdirection.normalized; }
-		public Vector3 direction { get { return mdirection; } set { mdirection = value.normalized; } }
+		public Vector3 direction { get { return mdirection; } }
 		public Vector3 GetPoint(float pdistance) { return origin + mdirection * pdistance; }
 		public override string ToString() { return "Origin: " + origin + ", Dir: " + mdirection; }
 	}
