@@ -79,7 +79,6 @@ namespace UnityEngine
 			set { mlocalRotation = mparent == null ? value : Quaternion.Inverse(mparent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return mparent == null ? mlocalScale : Vector3.Scale(mparent.lossyScale, mlocalScale); } }
 
 		public Matrix4x4 localToWorldMatrix
@@ -106,7 +105,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Transform ptarget) { LookAt(ptarget.position, Vector3.up); }
-		public void LookAt(Transform ptarget, Vector3 pworldUp) { LookAt(ptarget.position, pworldUp); }
 		public void LookAt(Vector3 pworldPosition) { LookAt(pworldPosition, Vector3.up); }
 		public void LookAt(Vector3 pworldPosition, Vector3 pworldUp) { rotation = Quaternion.LookRotation(pworldPosition - position, pworldUp); }
 
