@@ -44,7 +44,6 @@ namespace UnityEngine
 		{
 			TouchScreenKeyboard k = Keyboard;
 			if (k == null) return;
-			k.done = true;
 			k.active = false;
 		}
 

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static float time { get { return frameCount / 60f; } }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { Escape = 27 }
 
 	// Set by the host; the Down/Up states last for the frame after the change.
 	public static class Input
@@ -71,7 +71,7 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 
-	public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
+	public enum TouchScreenKeyboardType { Default, ASCIICapable }
 
 	// The host types into the keyboard last opened and closes it.
 	public class TouchScreenKeyboard
@@ -81,7 +81,6 @@ namespace UnityEngine
 
 		public string text { get; set; }
 		public bool active { get; set; }
-		public bool done { get; internal set; }
 
 		public static TouchScreenKeyboard Open(string ptext, TouchScreenKeyboardType pkeyboardType = TouchScreenKeyboardType.Default, bool pautocorrection = true,
 			bool pmultiline = false, bool psecure = false, bool palert = false, string ptextPlaceholder = "")
@@ -90,7 +89,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
