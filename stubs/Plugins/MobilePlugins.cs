@@ -5,8 +5,7 @@ using System.Collections.Generic;
 
 public class AN_PackageCheckResult
 {
-	public AN_PackageCheckResult(string ppackageName, bool psucceeded) { packageName = ppackageName; IsSucceeded = psucceeded; }
-	public string packageName { get; }
+	public AN_PackageCheckResult(bool psucceeded) { IsSucceeded = psucceeded; }
 	public bool IsSucceeded { get; }
 }
 
@@ -23,7 +22,7 @@ public class AndroidNativeUtility
 
 	public void CheckIsPackageInstalled(string ppackageName)
 	{
-		OnPackageCheckResult?.Invoke(new AN_PackageCheckResult(ppackageName, InstalledPackages.Contains(ppackageName)));
+		OnPackageCheckResult?.Invoke(new AN_PackageCheckResult(InstalledPackages.Contains(ppackageName)));
 	}
 }
 
