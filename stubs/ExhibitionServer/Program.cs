@@ -116,7 +116,6 @@ public static class Program
 				Dictionary<string, string> best = ranked[index];
 				return (200, Json(new { rank = index + 1, username = best["username"], score = int.Parse(best["score"]), level = int.Parse(best["level"]), mode = best["mode"] }));
 			case "POST update_score":
-				if (!int.TryParse(pform["score"], out _) || !int.TryParse(pform["level"], out _)) return (400, Error);
 				Dictionary<string, string> entry = Fields(pform);
 				entry["username"] = pform["sendPlayerName"] == "true" ? pform["username"] ?? string.Empty : Anonymous;
 				entry["mode"] = pform["mode"] ?? string.Empty;
