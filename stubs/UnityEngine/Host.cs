@@ -3,7 +3,7 @@
 //   Application.LoadLevel(name) builds. SetScreenSize(width, height).
 // - Build(builder): runs a scene builder; the objects it makes are active, their Awake/OnEnable run after it
 //   (as Unity loads a scene), so fields set right after AddComponent are set before Awake. LoadLevel does the same.
-// - Frame(): one frame of 1/60 s. Run(seconds): that many seconds of frames, stopping when Quit was requested.
+// - Run(seconds): that many seconds of frames, stopping when Quit was requested.
 // - SetMousePosition(x, y), SetMouseButton(button, down), SetAcceleration(v), PressKey(key): input for the
 //   next frames; button Down/Up and key presses last one frame.
 // - Keyboard: the open on-screen keyboard or null; TypeText(text) replaces its text (the user clears the field and types); CloseKeyboard() ends it.
@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static void SetScreenSize(int pwidth, int pheight) { Screen.width = pwidth; Screen.height = pheight; }
 
 		public static void Build(Action pbuilder) { Engine.Build(pbuilder); }
-		public static void Frame() { Engine.Frame(); }
 
 		public static void Run(float pseconds)
 		{
