@@ -50,7 +50,6 @@ namespace UnityEngine
 			Matrix4x4 m = transform.localToWorldMatrix, inv = m.inverse;
 			Vector3 o = inv.MultiplyPoint3x4(pray.origin), d = inv.MultiplyVector(pray.direction);
 			float tin = float.NegativeInfinity, tout = float.PositiveInfinity;
-			int axis = -1;
 			pdistance = 0;
 			for (int i = 0; i < 3; i++)
 			{
@@ -58,14 +57,13 @@ namespace UnityEngine
 				if (Mathf.Abs(d[i]) < 1E-12f) { if (o[i] < lo || o[i] > hi) return false; continue; }
 				float t1 = (lo - o[i]) / d[i], t2 = (hi - o[i]) / d[i];
 				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
-				if (t1 > tin) { tin = t1; axis = i; }
+				tin = Mathf.Max(tin, t1);
 				tout = Mathf.Min(tout, t2);
 			}
-			if (axis < 0 || tin > tout || tin < 0f) return false;
+			if (tin > tout || tin < 0f) return false;
 			Vector3 point = m.MultiplyPoint3x4(o + d * tin);
 			pdistance = Vector3.Distance(pray.origin, point);
-			if (pdistance > pmax) return false;
-			return true;
+			return pdistance <= pmax;
 		}
 	}
 
@@ -140,13 +138,8 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 
-		public void AddForce(Vector3 pforce, ForceMode pmode)
-		{
-			switch (pmode)
-			{
-				case ForceMode.Impulse: velocity += pforce / mass; break;
-			}
-		}
+		// Impulse, the only mode there is here.
+		public void AddForce(Vector3 pforce, ForceMode pmode) { velocity += pforce / mass; }
 
 		internal void Integrate(float pdeltaTime)
 		{
