@@ -702,7 +702,7 @@ public class AudioController : MonoBehaviour
 
 	public AudioSourceX PlayAudioClip(string pcollectionName, string pclipAlias, bool pautoStart, bool ploop, float pdelay, bool pignoreEvents)
 	{
-		return PlayAudioClip(pcollectionName, pclipAlias, true, false, pdelay, true, true);
+		return PlayAudioClip(pcollectionName, pclipAlias, pautoStart, ploop, pdelay, pignoreEvents, true);
 	}
 
 	public AudioSourceX PlayAudioClip(string pcollectionName, string pclipAlias, bool pautoStart, bool ploop, float pdelay, bool pignoreEvents, bool pautoDestruct)

@@ -99,8 +99,8 @@ public class AwardController : GameObjectX
 
 	// Unlocks an award
 	public void Unlock(Award paward) {
-		// Unlock the award
-		paward.Unlock();
+		// Unlock the award: a locked one calls back here once it is unlocked
+		if (paward.Unlock()) return;
 		
 		// Keep track of recent unlocked awards
 		recentUnlockedAwards.Add(paward);

@@ -37,7 +37,7 @@ public class AwardEntryUI : MonoBehaviour
 	{
 		award = AwardController.Instance.GetAward(awardType);				
 
-		if(description)
+		if(description && award != null)
 			description.text = award.Description;
 	}
 	

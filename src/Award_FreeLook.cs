@@ -21,6 +21,15 @@ public class Award_FreeLook : Award {
 		EventManager.EventSetCameraState += HandleEventSetCameraState;
 	}
 	
+	public override void Start ()
+	{
+		base.Start ();
+		
+		// Load the stored free look time, which each camera state but free look saves
+		freeLookTimeZH = PlayerPrefs.GetFloat(key + "_time_zh", 0);
+		freeLookTimeAR = PlayerPrefs.GetFloat(key + "_time_ar", 0);
+	}
+	
 	void HandleEventSetCameraState (CameraState pstate)
 	{
 		if (unlocked) return;

@@ -173,7 +173,7 @@ public class Bowl : MonoBehaviour {
 			clipIn.Play();
 		}
 		
-		if (clipOut) {
+		if (clipIn && clipLoop) {
 			clipLoop.Play(clipIn.Clip.length);
 		}
 	}	

@@ -172,7 +172,7 @@ public class CoinBoard : GameObjectX {
 		
 		for (int i = 0; i < pcredits; i++) {
 			
-			GameObject coinGO = Instantiate(prefab, instPosition, coinPrefab.transform.rotation) as GameObject;
+			GameObject coinGO = Instantiate(prefab, instPosition, prefab.transform.rotation) as GameObject;
 			instPosition += offset;
 			Coin coin = coinGO.GetComponent<Coin>();
 			coinGO.transform.parent = gameObject.transform;

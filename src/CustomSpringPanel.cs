@@ -116,8 +116,11 @@ public class CustomSpringPanel : MonoBehaviour {
 	/// <param name="pdelay">Pdelay.</param>
 	private IEnumerator SetTargetPosition (Vector3 ptargetPosition, float pdelay) {
 		
+		bool show = visible;
+		
 		yield return new WaitForSeconds(pdelay);
 		
-		targetPosition = ptargetPosition;
+		// A Show or Hide called meanwhile wins
+		if (visible == show) targetPosition = ptargetPosition;
 	}
 }

@@ -160,7 +160,7 @@ public class GameController : MonoBehaviour
 		}
 		else
 		{
-			platformType = PlatformType.Mobile;
+			SetPlatformType(PlatformType.Mobile);
 			if (Screen.height > 480)		SetScreenType(ScreenType.HD);
 			else							SetScreenType(ScreenType.SD);
 		}

@@ -195,14 +195,14 @@ public class GameOverUI : BaseUI
 			"facebook_post_score", 
 			LanguageManager.lcl("facebook_post_score"));
 		
+		post = post.Replace(
+			"[value]", 
+			UIController.Instance.InsertApostrophe(ScoreController.Instance.Score.ToString(), 3));
+		
 		if(post.Length > 420)
 		{
 			post = post.Substring(0, 420);
 		}
-		
-		post = post.Replace(
-			"[value]", 
-			UIController.Instance.InsertApostrophe(ScoreController.Instance.Score.ToString(), 3));
 			
 		SocialController.Instance.NativeShare(post);
 	}

@@ -24,6 +24,11 @@ public class GoogleAnalyticsController : MonoBehaviour
 	{
 		EventManager.EventSetGameState += HandleEventSetGameState;
 	}
+	
+	private void OnDestroy ()
+	{
+		EventManager.EventSetGameState -= HandleEventSetGameState;
+	}
 
 	private void HandleEventSetGameState (GameState gameState)
 	{

@@ -260,6 +260,7 @@ insert ("legal_text",
 	public static void SetAsGerman()
 	{
 		isGerman = true;
+		Language = "de";
 	}
 	
 	/// <summary>

@@ -73,7 +73,7 @@ public class OpeningRing : GameObjectX
 		float time = Time.time;
 		float timeRange = 0.4f;
 		float timeOffset = 0.2f;
-		for (int i = 0;i < segmentCollisionArray.Count;i++)
+		for (int i = segmentCollisionArray.Count - 1;i >= 0;i--)
 		{
 			float t = segmentCollisionArray[i];
 			// Hits older than range plus offset (0.6 s) are dropped before counting.

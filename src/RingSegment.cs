@@ -208,6 +208,7 @@ public class RingSegment : MonoBehaviour
 			ringSegmentMeshs.Add (mesh);
 			
 			if (ringSegmentMeshs.Count > 2) {			
+				Destroy (ringSegmentMeshs [0].ml);
 				Destroy (ringSegmentMeshs [0].gameObject);
 				ringSegmentMeshs.RemoveAt (0);
 			}

@@ -27,6 +27,7 @@ public class ScoreController : MonoBehaviour {
 	private float coinInsideTimer = 0.0f;
 	
 	private int score = 0;
+	private float scoreFraction = 0.0f; // the part of a point not yet added, carried to the next frame
 	private static ScoreController instance;
 	
 	public static ScoreController Instance
@@ -93,7 +94,8 @@ public class ScoreController : MonoBehaviour {
 		if (coinInside == false) scoreAddition /= scoreFilterNotInsideRing;
 		scoreAddition *= multiplier;
 		scoreAddition *= StageController.Instance.ClipLengthDifferenceFactor;
-		scoreAddition *= Time.deltaTime;
+		scoreAddition = scoreAddition * Time.deltaTime + scoreFraction;
+		scoreFraction = scoreAddition - Mathf.RoundToInt(scoreAddition);
 		score += Mathf.RoundToInt(scoreAddition);
 	}
 	
@@ -202,6 +204,7 @@ public class ScoreController : MonoBehaviour {
 		if (pstate == GameState.InitScene)
 		{
 			score = 0;
+			scoreFraction = 0.0f;
 			ResetMultiplier();
 		}
 		if (pstate == GameState.InitCoin)

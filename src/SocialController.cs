@@ -55,7 +55,7 @@ public class SocialController : MonoBehaviour {
 				OpenURL(webURL, appURL, packageName);
 				break;
 			case RuntimePlatform.IPhonePlayer:
-				OpenURL(webURL, appURL);
+				OpenURL(webURL, appURL, packageName);
 				break;
 			default:
 				OpenURL(webURL);

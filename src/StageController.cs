@@ -143,6 +143,7 @@ public class StageController : MonoBehaviour {
         if (pstate == GameState.Running)
         {
             CoinReleased();
+            StopCoroutine("StageTimer");
             StartCoroutine("StageTimer");
         }
     }

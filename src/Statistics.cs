@@ -18,7 +18,7 @@ public class StatsEntry
 		type = ptype;
 		key = pkey;
 		isTime = pisTime;
-        if (Update() == false) Save("0");
+        if (Update() == false) PlayerPrefs.SetString(key, val = "0"); // seeded without an analytics hit
 	}
 	
     public bool Update()

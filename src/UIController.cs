@@ -188,7 +188,8 @@ public class UIController : GameObjectX {
 	}
 	
 	public void ShowLastUI () {
-		ShowUI(lastUI.Type);
+		// The last UI is destroyed once hidden; its type still names it
+		if ((object)lastUI != null) ShowUI(lastUI.Type);
 	}
 	
 	/// <summary>
@@ -282,7 +283,10 @@ public class UIController : GameObjectX {
 		}
 		
 		
-		else if (Debug.isDebugBuild) Debug.LogError(this.name + " : Cannot find the ui root prefab for " + pcontainer.Type.ToString()); 
+		else {
+			activeUIs.Remove(pcontainer);
+			if (Debug.isDebugBuild) Debug.LogError(this.name + " : Cannot find the ui root prefab for " + pcontainer.Type.ToString()); 
+		}
 	}
 	
 	/// <summary>

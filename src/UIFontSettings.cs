@@ -14,7 +14,7 @@ public class UIFontSettings : MonoBehaviour {
 			return;
 		}
 		
+		baseFont.replacement = pscreenType == ScreenType.SD ? sdFont : hdFont;
 		baseFont.replacement.pixelSize = 1;
-		baseFont.replacement = hdFont;
 	}
 }

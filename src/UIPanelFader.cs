@@ -160,12 +160,12 @@ public class UIPanelFader : MonoBehaviour
 	
 	public void FadeOut()
 	{
-		this.FadeOut(delayFadeOut, fadeSpeed);
+		this.FadeOut(delayFadeOut, fadeSpeedDefault);
 	}
 	
 	public void FadeOut(float pdelay)
 	{
-		this.FadeOut(pdelay, fadeSpeed);
+		this.FadeOut(pdelay, fadeSpeedDefault);
 	}
 	
 	public void FadeOut(float pdelay, float pspeed)

@@ -26,6 +26,9 @@ public class coinx : MonoBehaviour
         sensorLast = sensor;
         sensor = Input.mousePosition;
 
+        // No drag this frame: keep what the next physics step has yet to apply.
+        if (sensor == sensorLast) return;
+
         acceleration += sensor - sensorLast;
         // Screen y becomes z so the drag lies in the horizontal plane.
         acceleration.z = acceleration.y;
@@ -33,18 +36,14 @@ public class coinx : MonoBehaviour
         // Only direction survives: the length is always 0.01, pointing against the drag, and a
         // zero vector stays zero.
         acceleration = acceleration.normalized * -0.01f;
-
-        if (sensor == sensorLast)
-        {
-            acceleration = Vector3.zero;
-        }
-
     }
 
     void FixedUpdate()
     {
         Vector3 vecMovement = transform.position;
         Vector3 endPos = vecMovement + acceleration;
+        // Each drag is applied by one physics step only.
+        acceleration = Vector3.zero;
         Debug.DrawLine(vecMovement, endPos, Color.white);
 
         vecDirection = vecDirection + (endPos - vecMovement);
@@ -59,6 +58,6 @@ public class coinx : MonoBehaviour
         vecDirection = Vector3.Lerp(vecDirection, vecDirectionReference, gravityFilter);
         Debug.DrawRay(vecMovement, vecDirection, Color.green);
 
-        transform.Translate(vecDirection * speedFilter);
+        transform.Translate(vecDirection * speedFilter, Space.World);
     }
 }

@@ -72,6 +72,9 @@ public class EngineTests : GameTest
 		string language = LanguageManager.Language;
 		LanguageManager.Language = "de";
 		Assert.Equal("Zurück", LanguageManager.lcl("back"));
+		LanguageManager.Language = "ch";
+		LanguageManager.SetAsGerman();
+		Assert.Equal("Zurück", LanguageManager.lcl("back"));
 		LanguageManager.Language = language;
 	}
 

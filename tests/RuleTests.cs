@@ -19,8 +19,9 @@ public class RuleTests : GameTest
 	public void AwardConditionsUnlockAtTheirThresholds()
 	{
 		using Game game = new Game(Prefs("award_freelook_time_zh", "f:15", "stats_perfect_throwins", "s:9", "stats_playtime_total", "s:3580"), 0);
-		// Free look: 15 s with the camera tilted away at the coin board, in each mode (ZH's time seeded).
-		game.StartRound().Do("tilt 0 0.8 -1", "wait 14").Screen();
+		// Free look: 15 s with the camera tilted away at the coin board, in each mode (ZH's time seeded,
+		// and kept when a coin taken first locks the camera).
+		game.StartRound().Lose().Do("tilt 0 0.8 -1", "wait 14").Screen();
 		Assert.Empty(Awards(game));
 		game.Do("wait 3").Screen();
 		Assert.Equal(new[] { "award_freelook" }, Awards(game));
@@ -98,15 +99,16 @@ public class RuleTests : GameTest
 			int step = Array.IndexOf(levels, b.multiplier) - Array.IndexOf(levels, a.multiplier);
 			Assert.True(step == 0 || step == 1 || b.multiplier == 1, a + " -> " + b);
 			if (step == 0 && a.multiplier > 1)
-				Assert.Equal(6 * Math.Round(137.0 * a.multiplier / 60), b.score - a.score);
+				Assert.InRange(b.score - a.score, 13.7 * a.multiplier - 1, 13.7 * a.multiplier + 1);
 		}
 
-		// Well below the ring for 0.3 s (the score keeps the coin inside for 0.2 s): x1, no score
-		// (13.7 points a second round to none a frame), reputation falling 0.4 a second, 0.1 more each stage.
+		// Well below the ring for 0.3 s (the score keeps the coin inside for 0.2 s): x1, 13.7 points a
+		// second (a fraction of a point a frame, carried on), reputation falling 0.4 a second, 0.1 more each stage.
 		var outside = Stretches(samples.Length, i => i >= 3 && samples.Skip(i - 3).Take(4).All(s => s != null && s.radius < s.lo - 0.18));
 		foreach ((int first, int last) in outside)
 		{
-			Assert.All(samples[first..(last + 1)], s => Assert.Equal((1, samples[first].score), (s.multiplier, s.score)));
+			Assert.All(samples[first..(last + 1)], s => Assert.Equal(1, s.multiplier));
+			Assert.InRange(samples[last].score - samples[first].score, 1.37 * (last - first) - 1, 1.37 * (last - first) + 1);
 			double loss = (0.4 + 0.1 * (samples[first].stage - 1)) / 10 * (last - first);
 			Assert.Equal(Math.Min(loss, samples[first].reputation), samples[first].reputation - samples[last].reputation, 0.011);
 		}
