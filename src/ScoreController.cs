@@ -95,8 +95,9 @@ public class ScoreController : MonoBehaviour {
 		scoreAddition *= multiplier;
 		scoreAddition *= StageController.Instance.ClipLengthDifferenceFactor;
 		scoreAddition = scoreAddition * Time.deltaTime + scoreFraction;
-		scoreFraction = scoreAddition - Mathf.RoundToInt(scoreAddition);
-		score += Mathf.RoundToInt(scoreAddition);
+		int points = Mathf.RoundToInt(scoreAddition);
+		scoreFraction = scoreAddition - points;
+		score += points;
 	}
 	
 	
