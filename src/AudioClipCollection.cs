@@ -67,8 +67,7 @@ public class AudioClipCollection : MonoBehaviour
 
 	public string GetRandomClipAlias()
 	{
-		string clipAlias = clips[GetRandomIndex(), 0];
-		return clipAlias;
+		return clips[GetRandomIndex(), 0];
 	}
 
 	private int GetRandomIndex()

@@ -112,8 +112,7 @@ public class AudioController : MonoBehaviour
 
 		// create audio clips
 
-		GameObject containerObject = GameController.Instance.CreateEmpty("Audio clip collections", transform);
-		collectionsContainerObject = containerObject;
+		collectionsContainerObject = GameController.Instance.CreateEmpty("Audio clip collections", transform);
 
 		{
 			string[,] clipsA = new string[1, 2]

@@ -186,8 +186,7 @@ public class BaseUI : MonoBehaviour
 			Debug.Log("loading atlas ["+atlasAssetName+"] from ["+resourcePath+"]");
 			if(atlas.replacement.name != atlas.name)
 			{
-				UIAtlas loadedAtlas = Resources.Load(resourcePath, typeof(UIAtlas)) as UIAtlas;
-				atlas.replacement = loadedAtlas as UIAtlas;				
+				atlas.replacement = Resources.Load(resourcePath, typeof(UIAtlas)) as UIAtlas;
 			}			
 
 			// SD atlases need pixelSize 2

@@ -127,13 +127,12 @@ public class HighScoreController : GameObjectX
 				for (int p=0; p < items.Length; p++)
 				{
 					Dictionary<string, object> item = items[p];
-					Dictionary<string, object> dic = item as Dictionary<string, object>;
 					
 					HighScoreEntry entry = new HighScoreEntry();
-					entry.Score = int.Parse(dic["score"].ToString());
-					entry.Name = dic["name"].ToString();
-					entry.Level = int.Parse(dic["level"].ToString());
-					entry.Mode = dic["mode"].ToString();
+					entry.Score = int.Parse(item["score"].ToString());
+					entry.Name = item["name"].ToString();
+					entry.Level = int.Parse(item["level"].ToString());
+					entry.Mode = item["mode"].ToString();
 					
 					list.Add(entry);
 				}

@@ -284,7 +284,6 @@ insert ("legal_text",
 			init();
 		}
 		
-		var preTrans = _translations[key];
-		return preTrans.Values;
+		return _translations[key].Values;
 	}
 }

@@ -59,7 +59,7 @@ public class MouseCursor : GameObjectX
 			{
 				State = MouseCursorState.Hand;
 				
-				Coin tempCoin = rayhit.transform.GetComponent<Coin>() as Coin;
+				Coin tempCoin = rayhit.transform.GetComponent<Coin>();
 				if (tempCoin != null)
 				{
 					if (tempCoin.State == CoinState.Undefined)

@@ -27,13 +27,12 @@ public class RingSegmentMesh : MonoBehaviour
 	
 	void GenerateUV (Mesh pmesh)
 	{
-		var m = pmesh;
-		Vector3[] vertices = m.vertices;
+		Vector3[] vertices = pmesh.vertices;
         Vector2[] uv = new Vector2[vertices.Length];
 		for (int i=0; i < uv.Length; i++) {
 			uv [i] = new Vector2 (vertices [i].x, vertices [i].z);
 		}
-		m.uv = uv;
+		pmesh.uv = uv;
 	}
 	
 	// generate vertices for an arc

@@ -348,12 +348,10 @@ public class UIController : GameObjectX {
 	/// <param name="pstring">Pstring.</param>
 	public static string ReplaceColorTag (string pstring) {
 		
-		UIController c = instance;
-		
 		string s = pstring;
-		for (int i=0; i<(c.colors.Length/2); i++) {
+		for (int i=0; i<(instance.colors.Length/2); i++) {
 			
-			string tag = c.colors[i, 0];
+			string tag = instance.colors[i, 0];
 			
 			string color = instance.GetColor(tag);
 			s = s.Replace("["+tag+"]", "["+color+"]");
