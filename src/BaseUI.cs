@@ -278,7 +278,7 @@ public class BaseUI : MonoBehaviour
 	
 	IEnumerator ShowDelay (float pdelay)
 	{
-		yield return new WaitForSeconds (0.2f);
+		yield return new WaitForSeconds (pdelay);
 		OnShow ();
 	}
 	

@@ -120,7 +120,7 @@ public class OpeningRing : GameObjectX
 			// A first-to-last span near 0.4 s adds a bonus: within 0.05 s adds 0.5, within 0.1 s
 			// adds 0.33, within 0.2 s adds 0.17. For example, six hits spread over 0.42 s give 0.5
 			// + 0.5 = 1.0.
-			if (lastCollisionTime > timeRange-0.05f && lastCollisionTime < timeRange+0.05f)
+			if (lastCollisionTime > timeRange-fehler && lastCollisionTime < timeRange+fehler)
 			{
 				matchFactor += 0.5f;
 			}else if (lastCollisionTime > timeRange-0.1f && lastCollisionTime < timeRange+0.1f)
