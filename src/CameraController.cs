@@ -119,10 +119,10 @@ public class CameraController : MonoBehaviour
 			
 			// Calculate rotation
 			Vector3 rotation = new Vector3(acceleration.y, 0f, -acceleration.x) * rotationStrength;
-			Quaternion rhs = Quaternion.Euler(rotation) * Quaternion.Euler(90, 0, 0);
+			Quaternion targetRotation = Quaternion.Euler(rotation) * Quaternion.Euler(90, 0, 0);
 			
 			// Rot camera rotation towards target
-			mainCameraTransform.rotation = Quaternion.Lerp(mainCameraTransform.rotation, rhs, rotationSpeed * Time.deltaTime);
+			mainCameraTransform.rotation = Quaternion.Lerp(mainCameraTransform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 			
 		}
 	}

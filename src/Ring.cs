@@ -83,12 +83,12 @@ public class Ring : GameObjectX
         {
             // Reputation times 9, floored, is how many segments stay lit. For example, 0.5 gives 4
             // lit and 4 darkened. All 8 are lit only from about 0.89 upward.
-            int percentage = Mathf.FloorToInt(9.0f * GameController.Instance.Reputation);
+            int litSegments = Mathf.FloorToInt(9.0f * GameController.Instance.Reputation);
 
             for (int i = 0; i < ringSegments.Count; i++)
             {
                 RingSegment rs = ringSegments[i];
-                if (i < percentage)
+                if (i < litSegments)
                 {
                     rs.Darkened = false;
                 }

@@ -227,9 +227,9 @@ public class RingController : GameObjectX
             // that same Ring until InitCoin resets firstRing.
             if (firstRing)
             {
-                Color blue = new Color(0.15f, 0.15f, 0.15f, 0.2f);// grey
+                Color grey = new Color(0.15f, 0.15f, 0.15f, 0.2f);
                 ring = Instantiate(ringPrefab, Vector3.zero, ringPrefab.transform.rotation) as Ring;
-                ring.Init(nOutsideRadius, nInsideRadius, nHeightBuitenEinde, nHeightBinnenEinde, currentLifeTime, blue, 0.25f, 0.8f);
+                ring.Init(nOutsideRadius, nInsideRadius, nHeightBuitenEinde, nHeightBinnenEinde, currentLifeTime, grey, 0.25f, 0.8f);
                 rings.Add(ring);
 
                 firstRing = false;

@@ -12,7 +12,7 @@ public class SocialController : MonoBehaviour {
 	private const string WEB_URL_TWITTER_TALERSCHWINGEN = "https://twitter.com/ixvovexkase";
 	
 	private const string PACKAGE_NAME_FACEBOOK = "com.facebook.katana";
-	private const string PACKAGE_NAME_ANDROID = "com.twitter.android";
+	private const string PACKAGE_NAME_TWITTER = "com.twitter.android";
 	
 	private static SocialController instance;
 	public static SocialController Instance
@@ -72,7 +72,7 @@ public class SocialController : MonoBehaviour {
 	}
 	public void OpenTwitterTalerschwingen()
 	{
-		OpenAppUrl(APP_URL_TWITTER_TALERSCHWINGEN, WEB_URL_TWITTER_TALERSCHWINGEN, PACKAGE_NAME_ANDROID);
+		OpenAppUrl(APP_URL_TWITTER_TALERSCHWINGEN, WEB_URL_TWITTER_TALERSCHWINGEN, PACKAGE_NAME_TWITTER);
 	}
 	
     public static void OpenURL(string webURL, string appURL, string packageName)
