@@ -158,6 +158,6 @@ public class NewsBanner : GameObjectX
 			Application.OpenURL(newsCollection[0].link);
 		}
 	}
-}
 	
 	#endregion
+}
