@@ -159,7 +159,7 @@ public class CoinBoard : GameObjectX {
 		coins.Clear();
 		
 		GameObject prefab;
-		Vector3 offset = Vector2.zero;
+		Vector3 offset = Vector3.zero;
 		
 		if(GameController.Instance.GameMode == GameMode.AR) {
 			prefab = coinPrefab;

@@ -22,7 +22,7 @@ public class CustomSpringPanel : MonoBehaviour {
 	private Vector3 startPosition = Vector3.zero;
 	public Vector3 StartPosition { get { return startPosition; } }
 	
-	private Vector3 hidePosition = Vector2.zero;
+	private Vector3 hidePosition = Vector3.zero;
 	
 	
 	private bool visible = false;

@@ -46,12 +46,10 @@ public class OpeningRingSegment : MonoBehaviour
 		
 		
 		//make outside line
-		Vector3[] outsideLinePoints = new Vector3[arcSteps];
-		Vector3[] insideLinePoints = new Vector3[arcSteps];
 		// Inner and outer arcs share start, arc and step count, so point i on each lines up into
 		// one quad.
-		outsideLinePoints = ArcArrayWithRadiusHeightStartAngleArcAngle(outsideRadius,outsideHeight,startAngle,arcAngle,arcSteps);
-		insideLinePoints = ArcArrayWithRadiusHeightStartAngleArcAngle(insideRadius,insideHeight,startAngle,arcAngle,arcSteps);
+		Vector3[] outsideLinePoints = ArcArrayWithRadiusHeightStartAngleArcAngle(outsideRadius,outsideHeight,startAngle,arcAngle,arcSteps);
+		Vector3[] insideLinePoints = ArcArrayWithRadiusHeightStartAngleArcAngle(insideRadius,insideHeight,startAngle,arcAngle,arcSteps);
 		
 		//build Quads
 		for (int i=1;i<arcSteps;i++)

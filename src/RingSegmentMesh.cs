@@ -13,10 +13,8 @@ public class RingSegmentMesh : MonoBehaviour
 	public void Init (float outsideRadius, float insideRadius, float outsideHeight, float insideHeight, float startAngle, float arcAngle, int arcSteps)
 	{
 		ml = new Mesh ();
-		Vector3[] outsideArc = new Vector3[arcSteps];
-		Vector3[] insideArc = new Vector3[arcSteps];
-		outsideArc = ArcArrayWithRadiusHeightStartAngleArcAngle (outsideRadius, outsideHeight, startAngle, arcAngle, arcSteps);
-		insideArc = ArcArrayWithRadiusHeightStartAngleArcAngle (insideRadius, insideHeight, startAngle, arcAngle, arcSteps);
+		Vector3[] outsideArc = ArcArrayWithRadiusHeightStartAngleArcAngle (outsideRadius, outsideHeight, startAngle, arcAngle, arcSteps);
+		Vector3[] insideArc = ArcArrayWithRadiusHeightStartAngleArcAngle (insideRadius, insideHeight, startAngle, arcAngle, arcSteps);
 	
 		for (int index = 1; index < arcSteps; index++) {
 			AddLine (ml, MakeNewQuad (outsideArc [index - 1], outsideArc [index], insideArc [index - 1], insideArc [index], index), false);
